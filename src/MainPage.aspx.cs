@@ -300,7 +300,7 @@ namespace RunTime_RDL_Report_in_Web
 
             TextBox footerCompNameField = new TextBox
             {
-                Name = "Company Name",
+                Name = "CompanyNameFooter",
             };
             footerCompNameField.Style.BorderStyle.Top = "Solid";
             footerCompNameField.Style.BorderStyle.Bottom = "Solid";
@@ -313,12 +313,10 @@ namespace RunTime_RDL_Report_in_Web
             footerCells.Add(new TableCell());
             footerCells[0].ReportItems.Add(footerCompNameField);
 
-            table1.TableColumns.Add(new TableColumn() { Width = "2in" });
-
 
             TextBox footerContNameField = new TextBox
             {
-                Name = "Contact Name",
+                Name = "ContactNameFooter",
             };
             footerContNameField.Style.BorderStyle.Top = "Solid";
             footerContNameField.Style.BorderStyle.Bottom = "Solid";
@@ -330,12 +328,10 @@ namespace RunTime_RDL_Report_in_Web
             footerCells.Add(new TableCell());
             footerCells[1].ReportItems.Add(footerContNameField);
 
-            table1.TableColumns.Add(new TableColumn() { Width = "2in" });
-
 
             TextBox footerAddField = new TextBox
             {
-                Name = "Address",
+                Name = "AddressFooter",
             };
             footerAddField.Style.BorderStyle.Top = "Solid";
             footerAddField.Style.BorderStyle.Bottom = "Solid";
@@ -347,13 +343,11 @@ namespace RunTime_RDL_Report_in_Web
             footerCells.Add(new TableCell());
             footerCells[2].ReportItems.Add(footerAddField);
 
-            table1.TableColumns.Add(new TableColumn() { Width = "2in" });
-
             // The label sits in the fourth cell and is right-aligned. It reads into the count
             // placed in the last cell.
             TextBox footerCityField = new TextBox
             {
-                Name = "City",
+                Name = "CityFooter",
                 Value = "Total Customer Count: ",
             };
             footerCityField.Style.BorderStyle.Top = "Solid";
@@ -366,13 +360,11 @@ namespace RunTime_RDL_Report_in_Web
             footerCells.Add(new TableCell());
             footerCells[3].ReportItems.Add(footerCityField);
 
-            table1.TableColumns.Add(new TableColumn() { Width = "5.5in" });
-
 
 
             TextBox footerPhoneField = new TextBox
             {
-                Name = "Phone",
+                Name = "PhoneFooter",
                 Value = "=CountRows()",
             };
             footerPhoneField.Style.BorderStyle.Top = "Solid";
@@ -386,8 +378,6 @@ namespace RunTime_RDL_Report_in_Web
 
             footerCells.Add(new TableCell());
             footerCells[4].ReportItems.Add(footerPhoneField);
-
-            table1.TableColumns.Add(new TableColumn() { Width = "0.5in" });
 
             // The data source and data set must be added to the report before Run. The table finds
             // them only by name.

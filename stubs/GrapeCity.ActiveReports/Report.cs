@@ -1,6 +1,7 @@
 // Stand-in for the report library that MainPage.aspx.cs uses: only the types and members the page
-// calls, written from those calls. PageReport.Run() reads each data set through the connection
-// string setting that its data source's "initial catalog" names.
+// calls, written from those calls. PageReport.Run() checks the report definition, then reads each
+// data set through the connection string setting that its data source's "initial catalog" names.
+using GrapeCity.ActiveReports.Extensibility.Definition.Components;
 using GrapeCity.ActiveReports.PageReportModel;
 using System;
 using System.Collections.Generic;
@@ -20,6 +21,15 @@ namespace GrapeCity.ActiveReports
 
         public void Run()
         {
+            // A report definition runs only when its item names are unique and each table row
+            // has one cell for each table column.
+            var items = Items(new[] { Report.PageHeader, Report.Body, Report.PageFooter }.Where(s => s != null).SelectMany(s => s.ReportItems)).ToList();
+            var name = items.GroupBy(i => i.Name).FirstOrDefault(g => g.Count() > 1)?.Key;
+            if (name != null)
+                throw new InvalidOperationException($"The report item name '{name}' is used more than once.");
+            foreach (var table in items.OfType<Table>())
+                if (Rows(table).Any(r => r.TableCells.Count != table.TableColumns.Count))
+                    throw new InvalidOperationException($"Table '{table.Name}' has {table.TableColumns.Count} columns and a row with another number of cells.");
             foreach (var dataSet in Report.DataSets.OfType<PageReportModel.DataSet>())
             {
                 var query = dataSet.Query;
@@ -47,6 +57,12 @@ namespace GrapeCity.ActiveReports
                 }
             }
         }
+
+        private static IEnumerable<TableRow> Rows(Table table) =>
+            new Details[] { table.Header, table.Details, table.Footer }.Where(d => d != null).SelectMany(d => d.TableRows);
+
+        private static IEnumerable<ReportItem> Items(IEnumerable<ReportItem> items) =>
+            items.SelectMany(i => new[] { i }.Concat(i is Table table ? Items(Rows(table).SelectMany(r => r.TableCells).SelectMany(c => c.ReportItems)) : new ReportItem[0]));
     }
 }
 
