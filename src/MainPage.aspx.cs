@@ -14,7 +14,7 @@ namespace RunTime_RDL_Report_in_Web
 {
     public partial class MainPage : System.Web.UI.Page
     {
-        public string countriesList;
+        public string selectedCountry;
 
 
         protected void Page_Load(object sender, EventArgs e)
@@ -56,9 +56,9 @@ namespace RunTime_RDL_Report_in_Web
         }
 
         protected void ListBox1_SelectedIndexChanged(object sender, EventArgs e) {
-           // This must be set before ViewReport runs, because the report title reads countriesList
+           // This must be set before ViewReport runs, because the report title reads selectedCountry
            // while the report is being built.
-           countriesList = ListBox1.SelectedValue;
+           selectedCountry = ListBox1.SelectedValue;
            ViewReport(); // When a value is selected in the list box, call ViewReport().
         }
 
@@ -109,7 +109,7 @@ namespace RunTime_RDL_Report_in_Web
             TextBox Title = new TextBox
             {
                 Name = "Report Title",
-                Value = "List of Customers in: " + countriesList,
+                Value = "List of Customers in: " + selectedCountry,
                 Height = "0.5in",
                 Width = "5in",
                 Top = "0in",
